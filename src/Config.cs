@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Config : MonoBehaviour 
+{
+	void Awake()
+	{
+		Application.targetFrameRate = 1;
+	}
+}

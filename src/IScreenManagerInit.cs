@@ -1,0 +1,7 @@
+/// <summary>
+/// Single setup hook. Implementers do their one-time initialisation in Init.
+/// </summary>
+public interface IScreenManagerInit
+{
+    void Init();
+}
