@@ -4,6 +4,6 @@ public class Config : MonoBehaviour
 {
 	void Awake()
 	{
-		Application.targetFrameRate = 1;
+		Application.targetFrameRate = 60;
 	}
 }

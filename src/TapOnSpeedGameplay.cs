@@ -101,9 +101,6 @@ public class TapOnSpeedGameplay : MonoBehaviour, IGameplay
         blackButtonProbValue = 5;
         blackButtonRemoveProbValue = 2;
 
-        // Difficulty 0 gives 0.5 s per step, difficulty 4 gives 0.4 s.
-        timeStep = defaultTimeStep - (float)difficulty / maxDifficulty * difficultyTimeMult;
-
         audioManager.MusicEnabled(false);
 
         hasVibrator = Vibration.HasVibrator();
@@ -126,9 +123,7 @@ public class TapOnSpeedGameplay : MonoBehaviour, IGameplay
                     return;
                 }
                 t = timeStep;
-                // The upper bound is exclusive, so the last unlit button in the list is never
-                // picked while others remain.
-                GameButton rndButton = disabledButtons[UnityEngine.Random.Range(0, disabledButtonsLen - 1)];
+                GameButton rndButton = disabledButtons[UnityEngine.Random.Range(0, disabledButtonsLen)];
                 int blackButtonsLen = blackButtons.Count;
                 // A bomb takes the tick's place: the button turns black and nothing else lights
                 // this step.
@@ -252,8 +247,8 @@ public class TapOnSpeedGameplay : MonoBehaviour, IGameplay
         disabledButtons.AddRange(gameButtons);
         blackButtons.Clear();
         score = stepCounter = 0;
-        // Uses the timeStep already shortened by earlier taps; it is only reset to the difficulty
-        // value in OnEnable.
+        // Difficulty 0 gives 0.5 s per step, difficulty 4 gives 0.4 s.
+        timeStep = defaultTimeStep - (float)difficulty / maxDifficulty * difficultyTimeMult;
         t = timeStep;
         scoreText.text = "0";
         records = Records.GetInstance();
