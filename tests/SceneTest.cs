@@ -9,11 +9,11 @@ using Xunit;
 
 /// <summary>
 /// Each test starts the game afresh: nothing saved, the singletons reloaded through their own Load
-/// methods, and the example's scene built and opened on the main menu.
+/// methods, and the example's scene built and opened on the main menu when the test first uses it.
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
-    protected readonly Scene scene;
+    Scene built;
 
     protected SceneTest()
     {
@@ -31,12 +31,26 @@ public abstract class SceneTest : IDisposable
                 inited.SetValue(null, false);
             }
         }
-        scene = new Scene();
+    }
+
+    protected Scene scene
+    {
+        get
+        {
+            if (built == null)
+            {
+                built = new Scene();
+            }
+            return built;
+        }
     }
 
     public void Dispose()
     {
-        UnityEngine.Object.Destroy(scene.canvas);
+        if (built != null)
+        {
+            UnityEngine.Object.Destroy(built.canvas);
+        }
     }
 
     /// <summary>
