@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine's UI, events and pointer events.
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -93,7 +94,7 @@ namespace UnityEngine.UI {
 	}
 
 	public class ToggleGroup : Behaviour {
-		internal readonly System.Collections.Generic.List<Toggle> toggles = new System.Collections.Generic.List<Toggle>();
+		internal readonly List<Toggle> toggles = new List<Toggle>();
 
 		internal void NotifyToggleOn(Toggle toggle) {
 			foreach (Toggle t in toggles) {
