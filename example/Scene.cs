@@ -131,9 +131,7 @@ public class Scene
         tapOver.recordTableText = AddText(tapGameOver, "TablePlaceText");
         tapOver.newRecordText = AddLabel(tapGameOver, "NewRecordText");
         tapOver.inRecordTableText = AddLabel(tapGameOver, "InRecordTableText");
-        GameOverParts(tapOver, tapGameOver);
-        AddButton(tapGameOver, "RestartButton", () => manager.OpenPanel(tapPlay));
-        AddButton(tapGameOver, "MenuButton", () => manager.OpenPanel(mainMenu));
+        GameOverParts(tapOver, tapGameOver, tapPlay, mainMenu);
 
         ClassicGameScreenManagerPanel classicMenuPanel = classicMenu.gameObject.AddComponent<ClassicGameScreenManagerPanel>();
         classicMenuPanel.classicGamePlayAnim = classicPlay;
@@ -237,9 +235,7 @@ public class Scene
         AddLabel(classicOver.winnerBlock.transform, "WinnerLabel");
         classicOver.winnerText = AddText(classicOver.winnerBlock.transform, "WinnerText");
         classicOver.newRecordText = AddLabel(classicGameOver, "NewRecordText");
-        GameOverParts(classicOver, classicGameOver);
-        AddButton(classicGameOver, "RestartButton", () => manager.OpenPanel(classicPlay));
-        AddButton(classicGameOver, "MenuButton", () => manager.OpenPanel(mainMenu));
+        GameOverParts(classicOver, classicGameOver, classicPlay, mainMenu);
 
         Pause(tapPause, tapMenu, options, tapPlay, tapGameplay);
         Pause(classicPause, classicMenu, options, classicPlay, classicGameplay);
@@ -328,7 +324,7 @@ public class Scene
         AddButton(pause, "MenuButton", () => manager.OpenPanel(menu));
     }
 
-    void GameOverParts(GameOver gameOver, Animator panel)
+    void GameOverParts(GameOver gameOver, Animator panel, Animator play, Animator mainMenu)
     {
         gameOver.audioManager = audioManager;
         gameOver.fanfare = Sound(panel, "Fanfare");
@@ -341,6 +337,8 @@ public class Scene
         slapstick.spawn = Add(gameOver.slapstick.transform, "Spawn").transform;
         slapstick.explosion = AddImage(gameOver.slapstick.transform, "Explosion");
         slapstick.audioManager = audioManager;
+        AddButton(panel, "RestartButton", () => manager.OpenPanel(play));
+        AddButton(panel, "MenuButton", () => manager.OpenPanel(mainMenu));
     }
 
     StringsArray Reasons(Animator panel, string name, Type reasons)
