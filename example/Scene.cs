@@ -318,6 +318,7 @@ public class Scene
         AddButton(pause, "RestartButton", () =>
         {
             gameplay.Restart();
+            gameplay.Resume();
             manager.CloseCurrent();
         });
         AddButton(pause, "OptionsButton", () => manager.OpenPanel(options));

@@ -113,6 +113,7 @@ public class TapOnSpeedTests : SceneTest
         Run("pause", "resume");
         Assert.True(Shown("TapOnSpeedPause"));
         Run("click RestartButton");
+        Assert.False(Get<AudioSource>("Music").isPlaying);
         Assert.Equal("0", TextOf("Score"));
         Run("click PauseButton", "click OptionsButton", "click CloseButton");
         Assert.True(Shown("TapOnSpeedPause"));
