@@ -335,7 +335,12 @@ public class ClassicGameGameplay : MonoBehaviour, IGameplay
         int n = activePlayers.Count;
         if (n >= 1)
         {
-            AnimationStop();
+            // Only the current player's ball is flashing; another player's going out leaves it.
+            int index = activePlayers.IndexOf(player);
+            if (index == currentPlayerIndex)
+            {
+                AnimationStop();
+            }
             audioManager.PlaySFX(beep);
             player.PlayerOut(buttonColumns);
             player.Clear();
@@ -352,6 +357,11 @@ public class ClassicGameGameplay : MonoBehaviour, IGameplay
             else
             {
                 activePlayers.Remove(player);
+                // A player before the current one shifts the current one down a place.
+                if (index < currentPlayerIndex)
+                {
+                    --currentPlayerIndex;
+                }
                 // Removing the last player in the list wraps the turn to the first one.
                 if (currentPlayerIndex == activePlayers.Count)
                 {
@@ -364,7 +374,7 @@ public class ClassicGameGameplay : MonoBehaviour, IGameplay
 
     private void GameOver(PLAYER_OUT_TYPE type)
     {
-        canvasGroup.interactable = false;
+        canvasGroup.interactable = gameRunning = false;
 
         lastRoundsPassed = round;
         lastPlayerOutType = type;

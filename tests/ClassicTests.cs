@@ -144,6 +144,23 @@ public class ClassicTests : SceneTest
     }
 
     [Fact]
+    public void AFullBoardEndsTheGameAndLettingGoAfterwardsChangesNothing()
+    {
+        Play();
+        ClassicGameGameplay gameplay = Get<ClassicGameGameplay>("ClassicPlay");
+        foreach (ClassicGameButtonsColumn column in gameplay.buttonColumns)
+        {
+            column.buttonsAvailable.Clear();
+        }
+        ClassicGameButton[] buttons = gameplay.buttonColumns.SelectMany(c => c.buttons).ToArray();
+        string pressed = Press();
+        Assert.Equal("Game over", TextOf("ReasonText"));
+        // A finger lifted while the play panel is still closing.
+        gameplay.ButtonRelease(buttons.First(b => b.gameObject.name == pressed));
+        Assert.Equal(ClassicGameGameplay.PLAYER_OUT_TYPE.UNKNOWN, ClassicGameGameplay.lastPlayerOutType);
+    }
+
+    [Fact]
     public void WithTwoPlayersTurnsPassLettingGoOffTurnIsOutAndTheLastOneLeftWins()
     {
         Play("Players2");
@@ -152,6 +169,21 @@ public class ClassicTests : SceneTest
         Assert.True(Shown("ClassicPlay"));
         Run("down " + Wrong());
         Assert.Equal("Player2", TextOf("WinnerText"));
+    }
+
+    [Fact]
+    public void WhenAnEarlierPlayerLetsGoOffTurnTheTurnAndItsFlashStayWithTheCurrentOne()
+    {
+        Play("Players3");
+        string first = Press();
+        Press();
+        Release(first);
+        Assert.False(Shown("Player1Panel"));
+        Run("wait 1.5");
+        Assert.Contains(Enumerable.Range(0, 12).Select(i => { Run("wait 0.1"); return Get<Image>("Player3Ball1").color.a; }), a => a < 0.5f);
+        Run("down " + Wrong());
+        Assert.False(Shown("Player3Panel"));
+        Assert.True(Shown("Player2Panel"));
     }
 
     [Fact]
