@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Android bridge and ad service: a phone that has a vibrator, and an
-// ad that is always ready. Each call is printed.
+// Stand-in for the Unity engine's Android bridge, handheld vibration and ad service: a phone that has
+// a vibrator, and an ad that is always ready. Each call is printed.
 using System;
 
 namespace UnityEngine {
@@ -28,6 +28,12 @@ namespace UnityEngine {
 
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass(string className) : base(className) {
+		}
+	}
+
+	public static class Handheld {
+		public static void Vibrate() {
+			Console.WriteLine("Handheld.Vibrate()");
 		}
 	}
 }

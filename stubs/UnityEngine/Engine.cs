@@ -14,8 +14,19 @@ namespace UnityEngine {
 		Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
 	}
 
+	public enum RuntimePlatform {
+		Android
+	}
+
 	public static class Application {
 		public static int targetFrameRate = -1;
+
+		/// <summary>
+		/// The stand-in is a phone.
+		/// </summary>
+		public static RuntimePlatform platform {
+			get { return RuntimePlatform.Android; }
+		}
 
 		/// <summary>
 		/// The machine's UI culture, e.g. "English (United States)" gives English.
