@@ -72,7 +72,7 @@ public class ClassicGamePlayer
                 if (b != null)
                 {
                     cols[b.col].Release(b.row);
-                    buttons[currentBall] = null;
+                    buttons[System.Array.IndexOf(buttons, b)] = null;
                 }
             }
         }
