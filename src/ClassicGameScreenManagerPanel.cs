@@ -25,7 +25,7 @@ public class ClassicGameScreenManagerPanel : MonoBehaviour, IScreenManagerPanel
         {
             rt = gameObject.GetComponent<RectTransform>();
             //设置RectTransform的轴点
-            rt.pivot = new Vector2(CustomScreenManagerInit.classicGamePivotX, 0.8125f);
+            rt.pivot = new Vector2(CustomScreenManagerInit.classicGamePivotX, CustomScreenManagerInit.classicGamePivotY);
             inited = true;
         }
         if (prev == classicGamePauseAnim)//如果是从暂停画面回来则从内往外走动画

@@ -37,10 +37,10 @@ public class MainMenuScreenManagerPanel : MonoBehaviour, IScreenManagerPanel
         {
             rt = gameObject.GetComponent<RectTransform>();
             //设置RectTransform的轴点
-            tapOnSpeedPivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, 0.1875f);
+            tapOnSpeedPivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, CustomScreenManagerInit.tapOnSpeedPivotY);
             // Same pivot the classic-mode panel sets on itself, so both animations share one
             // anchor.
-            classicGamePivot = new Vector2(CustomScreenManagerInit.classicGamePivotX, 0.8125f);
+            classicGamePivot = new Vector2(CustomScreenManagerInit.classicGamePivotX, CustomScreenManagerInit.classicGamePivotY);
             inited = true;
         }
         if (prev == optionsPanelAnim || prev == recordsPanelAnim)

@@ -22,7 +22,7 @@ public class TapOnSpeedGameOverScreenManagerPanel : MonoBehaviour, IScreenManage
         {
             rt = gameObject.GetComponent<RectTransform>();
             //设置RectTransform的轴点
-            rt.pivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, 0.1875f);
+            rt.pivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, CustomScreenManagerInit.tapOnSpeedPivotY);
             inited = true;
         }
         // Only a return from play sets a direction. Other openers keep whatever the animator

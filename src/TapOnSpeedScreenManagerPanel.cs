@@ -23,7 +23,7 @@ public class TapOnSpeedScreenManagerPanel : MonoBehaviour, IScreenManagerPanel
         {
             rt = gameObject.GetComponent<RectTransform>();
             //设置RectTransform的轴点
-            rt.pivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, 0.1875f);
+            rt.pivot = new Vector2(CustomScreenManagerInit.tapOnSpeedPivotX, CustomScreenManagerInit.tapOnSpeedPivotY);
             inited = true;
         }
         // Returning from pause animates inside-out. Other openers leave the direction as it is.
