@@ -36,13 +36,13 @@ public class PlayersNamesAdapter : MonoBehaviour
                 switch (i)
                 {
                     case 0:
-                        inp.text = "Player1";
+                        inp.text = Options.PLAYER1_NAME_DEFAULT;
                         break;
                     case 1:
-                        inp.text = "Player2";
+                        inp.text = Options.PLAYER2_NAME_DEFAULT;
                         break;
                     case 2:
-                        inp.text = "Player3";
+                        inp.text = Options.PLAYER3_NAME_DEFAULT;
                         break;
                 }
             }
