@@ -7,8 +7,8 @@ public class OtherGamesScreenManagerPanel : MonoBehaviour,IScreenManagerPanel
     /// <summary>
     /// These hashes must match the Animator bool parameter names.
     /// </summary>
-    int game1_more_id = Animator.StringToHash("Game1_More");
-    int game2_more_id = Animator.StringToHash("Game2_More");
+    int game1_more_id = Animator.StringToHash(GAME1_MORE_NAME);
+    int game2_more_id = Animator.StringToHash(GAME2_MORE_NAME);
     const string GAME1_MORE_NAME = "Game1_More";
     const string GAME2_MORE_NAME = "Game2_More";
     /// <summary>
