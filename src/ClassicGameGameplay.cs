@@ -22,7 +22,7 @@ public class ClassicGameGameplay : MonoBehaviour, IGameplay
     /// and round 3 gets 12.
     /// </summary>
     private const int MOVES_PER_ROUND_INITIAL = 6;
-    private const int MOVER_PER_ROUND_MULTIPLIER = 2;
+    private const int MOVES_PER_ROUND_MULTIPLIER = 2;
 
     public ClassicGameButtonsColumn[] buttonColumns;
     public ClassicGamePlayer[] scorePanels;
@@ -218,7 +218,7 @@ public class ClassicGameGameplay : MonoBehaviour, IGameplay
         {
             movesCounter = 0;
             ++round;
-            movesPerRound = MOVES_PER_ROUND_INITIAL + MOVER_PER_ROUND_MULTIPLIER * round;
+            movesPerRound = MOVES_PER_ROUND_INITIAL + MOVES_PER_ROUND_MULTIPLIER * round;
             roundText.text = round.ToString();
         }
         else

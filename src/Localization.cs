@@ -91,7 +91,7 @@ public class Localization {
 	}
 
 	private bool LoadLocalization(SystemLanguage lang) {
-		TextAsset ta = LoadTextAssert (lang);
+		TextAsset ta = LoadTextAsset (lang);
 		if (ta == null) {
 			Debug.LogWarning (lang.ToString ().ToLower () + ".txt file not found");
 			return false;
@@ -100,7 +100,7 @@ public class Localization {
 		return JsonDecodeLocalization (ta.text);
 	}
 
-	private TextAsset LoadTextAssert(SystemLanguage lang) {
+	private TextAsset LoadTextAsset(SystemLanguage lang) {
 		return (TextAsset)Resources.Load (filePath + lang.ToString ().ToLower (), typeof(TextAsset));
 	}
 	

@@ -33,7 +33,7 @@ public class TapOnSpeedPlayScreenManagerPanel : MonoBehaviour, IScreenManagerPan
         }
     }
 
-    public bool OnBackClick(ScreenManager manager, Animator previousli)
+    public bool OnBackClick(ScreenManager manager, Animator previous)
     {
         if (gameplay != null)
         {
