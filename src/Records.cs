@@ -106,7 +106,7 @@ public class Records {
 	/// score. With {50,40,30,20,10}, 35 gives 3 and 10 gives 6.
 	/// </summary>
 	public int TapIsRecord(int score) {
-		int place = 6;
+		int place = TAP_RECORD_TABLE_SIZE + 1;
 		for (int i = TAP_RECORD_TABLE_SIZE - 1; i >= 0; i--) {
 			if (score <= tap_table[i]) {
 				return place;
@@ -124,8 +124,8 @@ public class Records {
 	/// </summary>
 	public void TapRecodTableInsert(int score, int place) {
 		place--;
-		if (place < 5) {
-			for (int i = 4; i > place; i--) {
+		if (place < TAP_RECORD_TABLE_SIZE) {
+			for (int i = TAP_RECORD_TABLE_SIZE - 1; i > place; i--) {
 				tap_table[i] = tap_table[i - 1];
 			}
 

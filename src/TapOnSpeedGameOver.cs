@@ -29,10 +29,10 @@ public class TapOnSpeedGameOver : GameOver
         // Places above 5 are outside the table; place 1 fills the bar fully, place 5 fills 0.2.
         int recordTableID = records.TapIsRecord(TapOnSpeedGameplay.lastScore);
 
-        if (recordTableID <= 5)
+        if (recordTableID <= Records.TAP_RECORD_TABLE_SIZE)
         {
             recordTableText.text = recordTableID.ToString();
-            recordTableImage.fillAmount = 0.2f * (5 - recordTableID + 1);
+            recordTableImage.fillAmount = 0.2f * (Records.TAP_RECORD_TABLE_SIZE - recordTableID + 1);
             // A first place in an empty table is entered without the new-record banner.
             if (recordTableID == 1 && !records.IsRecordsEmpty())
             {

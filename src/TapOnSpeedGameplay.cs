@@ -196,10 +196,10 @@ public class TapOnSpeedGameplay : MonoBehaviour, IGameplay
         score += Mathf.RoundToInt((1 + difficulty) * difficultyScoreMult * stepCounter * stepScoreMult);
         scoreText.text = score.ToString();
         int recordTableID = records.TapIsRecord(score);
-        if (recordTableID <= 5)
+        if (recordTableID <= Records.TAP_RECORD_TABLE_SIZE)
         {
             recordTableText.text = recordTableID.ToString();
-            recordTableImage.fillAmount = 0.2f * (5 - recordTableID + 1);
+            recordTableImage.fillAmount = 0.2f * (Records.TAP_RECORD_TABLE_SIZE - recordTableID + 1);
         }
     }
 
