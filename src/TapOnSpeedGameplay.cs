@@ -72,7 +72,7 @@ public class TapOnSpeedGameplay : MonoBehaviour, IGameplay
         {
             // Every four buttons share a colour: buttons 0-3 take colour 0, 4-7 colour 1, so
             // buttonColors needs buttons.Length / 4 rounded up entries.
-            int j = i / maxBlackButtons;
+            int j = i / 4;
             Color color = gameColors.buttonColors[j];
             Color disabledColor = gameColors.buttonColorsDisabled[j];
             Image image = b.GetComponent<Image>();
