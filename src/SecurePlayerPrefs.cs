@@ -51,9 +51,7 @@ public static class SecurePlayerPrefs
     public static bool HasKey(string key)
     {
         string secureKey = GenerateMD5 (key);
-        bool hasKey = PlayerPrefs.HasKey (secureKey);
-
-        return hasKey;
+        return PlayerPrefs.HasKey (secureKey);
     }
 
 
